@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class FinalPositionScript : MonoBehaviour {
+
+	public static bool complt;
+}

@@ -1,0 +1,4 @@
+public class GameConstant {
+
+	public static int counter;
+}
