@@ -43,7 +43,7 @@ public class Program {
 		}
 	}
 
-	// Script.Method, Object.Method or PlayerPrefs.SetInt, with its args: as a button or another screen calls it
+	// Script.Method, Object.Method or PlayerPrefs.SetInt, with its args: as a button or another screen calls it, in a frame
 	static bool Call (string line) {
 		int dot = line.IndexOf ('.');
 		if (dot < 0) {
@@ -63,7 +63,7 @@ public class Program {
 			if (method != null) {
 				var args = method.GetParameters ().Select ((p, i) => Convert.ChangeType (words [i + 1], p.ParameterType, CultureInfo.InvariantCulture)).ToArray ();
 				Engine.Call (holder, method, args);
-				Engine.Load ();
+				Engine.Frame (frame);
 				return true;
 			}
 		}
@@ -79,7 +79,7 @@ public class Program {
 			Console.WriteLine ("  " + g.name
 				+ (p.x != 0 || p.y != 0 || p.z != 0 ? string.Format (CultureInfo.InvariantCulture, " at ({0:0.##}, {1:0.##}, {2:0.##})", p.x, p.y, p.z) : "")
 				+ (r.x != 0 || r.y != 0 || r.z != 0 ? string.Format (CultureInfo.InvariantCulture, " turned ({0:0.#}, {1:0.#}, {2:0.#})", r.x, r.y, r.z) : "")
-				+ (g.GetComponent<Image> ()?.enabled == false ? " (image off)" : "")
+				+ string.Concat (g.components.OfType<Behaviour> ().Where (b => !b.enabled).Select (b => " (" + b.GetType ().Name + " off)"))
 				+ (g.GetComponent<AudioSource> ()?.isPlaying == true ? " (playing)" : ""));
 		}
 		foreach (var g in Engine.objects.Where (g => g.GetComponent<Text> () != null)) {

@@ -67,7 +67,9 @@ public class Scenes {
 		RenderSettings.ambientSkyColor = new Color (1, 1, 1);
 		Make ("Directional light");
 		var busses = Make ("Busses");
-		Make<RotateWheel> ("SteeringWheel").wheel = Make ("BusWheel", true, busses).transform;
+		var wheel = Make ("BusWheel", true, busses).transform;
+		wheel.rotation.eulerAngles = new Vector3 (0, 0, 25);
+		Make<RotateWheel> ("SteeringWheel").wheel = wheel;
 		for (int i = 1; i <= 10; i++) {
 			var spawn = Make ("Level" + i + "SpawnPoint").transform;
 			spawn.position = new Vector3 (100 * i, 0, 50 * i);
@@ -110,6 +112,7 @@ public class Scenes {
 		barrier.phatak2 = Make<Animator> ("Gate2", true, barrier.gameObject);
 		barrier.phatak1.enabled = barrier.phatak2.enabled = false;
 		barrier.trainSound = Make<AudioSource> ("TrainSound", true, barrier.gameObject);
+		barrier.trainSound.Play ();
 		Make<GoogleMobileAdsDemoScript> ("AdMob");
 		if (impossible) {
 			Make<ImossibleLevelsOn> ("ImpossibleLevels").LevelPaths = Ten ("Path", false);

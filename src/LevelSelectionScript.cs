@@ -37,7 +37,7 @@ public class LevelSelectionScript : MonoBehaviour {
 	}
 	public void LevelButtonClicked(int level)
 	{
-		PlayerPrefs.SetInt ("CurrentLevel", level+1);
+		PlayerPrefs.SetInt ("CurrentLevel"+PlayerPrefs.GetInt ("SelectedMode"), level+1);
 		//here load level
 		currentLevel = level+1;
 		PlayerPrefs.SetInt ("LevelValue", currentLevel);

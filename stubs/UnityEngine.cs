@@ -122,14 +122,15 @@ namespace UnityEngine {
 
 	public class AudioSource : Behaviour {
 		public float volume = 1;
-		public bool isPlaying { get; private set; }
+		bool playing;
+		public bool isPlaying { get { return playing && enabled; } }
 
 		public void Play () {
-			isPlaying = true;
+			playing = true;
 		}
 
 		public void Stop () {
-			isPlaying = false;
+			playing = false;
 		}
 	}
 
