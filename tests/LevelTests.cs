@@ -12,6 +12,17 @@ public class LevelTests {
 		return Play.Object (name).activeSelf;
 	}
 
+	// the wait image, the ad of this turn, then the dialog with time stopped
+	static void WaitImageAdThenDialog (Play play, string ad, string turns, int turn, string dialog) {
+		play.Do ("wait 2.1");
+		Assert.True (Active ("WaitImage"));
+		Assert.Contains (ad, play.Do ("wait 2.5"));
+		Assert.Equal (turn + 1, PlayerPrefs.GetInt (turns));
+		Assert.True (Active (dialog));
+		Assert.False (Active ("WaitImage"));
+		Assert.Equal (0, Time.timeScale);
+	}
+
 	[Theory]
 	[InlineData (1, 2, "Night", false, "BUS_terrin_01(Clone)")]
 	[InlineData (1, 3, "Day", true, "BUS_terrin_01(Clone)")]
@@ -62,13 +73,7 @@ public class LevelTests {
 		Assert.True (Play.Object ("LevelCompleteSound").GetComponent<AudioSource> ().isPlaying);
 		Assert.False (Play.Object ("gp").GetComponent<AudioSource> ().isPlaying);
 		Assert.False (Active ("LeftButton"));
-		play.Do ("wait 2");
-		Assert.True (Active ("WaitImage"));
-		Assert.Contains (ad, play.Do ("wait 2.5"));
-		Assert.Equal (adCall + 1, PlayerPrefs.GetInt ("AdCallCV"));
-		Assert.True (Active ("GameFailDialog"));
-		Assert.False (Active ("WaitImage"));
-		Assert.Equal (0, Time.timeScale);
+		WaitImageAdThenDialog (play, ad, "AdCallCV", adCall, "GameFailDialog");
 	}
 
 	[Theory]
@@ -81,12 +86,7 @@ public class LevelTests {
 		Assert.Equal (reward.ToString (), Text ("RewardText"));
 		Assert.Equal (3, PlayerPrefs.GetInt ("totalLevels1"));
 		Assert.False (Active ("LeftButton"));
-		play.Do ("wait 2.1");
-		Assert.True (Active ("WaitImage"));
-		Assert.Contains (ad, play.Do ("wait 2.5"));
-		Assert.Equal (adCall + 1, PlayerPrefs.GetInt ("AdCallVC"));
-		Assert.True (Active ("GameCompleteDialog"));
-		Assert.Equal (0, Time.timeScale);
+		WaitImageAdThenDialog (play, ad, "AdCallVC", adCall, "GameCompleteDialog");
 	}
 
 	[Fact]
