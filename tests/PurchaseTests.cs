@@ -6,11 +6,15 @@ using Xunit;
 
 public class PurchaseTests {
 
-	// a new process: Purchaser's store is not yet set up
-	static Play Start () {
+	// as in a new process: Purchaser's store is not yet set up
+	static void ForgetStore () {
 		foreach (var name in new [] { "m_StoreController", "m_StoreExtensionProvider" }) {
 			typeof (Purchaser).GetField (name, BindingFlags.NonPublic | BindingFlags.Static).SetValue (null, null);
 		}
+	}
+
+	static Play Start () {
+		ForgetStore ();
 		var play = new Play ("PlayerPrefs.SetInt SelectedMode 1");
 		Assert.Contains ("OnInitialized: PASS", play.Do ("MainMenuScript.PlayButtonClicked"));
 		return play;
@@ -54,7 +58,7 @@ public class PurchaseTests {
 	public void RestoreIsNotSupportedHereAndNothingWorksBeforeSetUp () {
 		var play = Start ();
 		Assert.Contains ("RestorePurchases FAIL. Not supported on this platform.", play.Do ("Purchaser.RestorePurchases"));
-		typeof (Purchaser).GetField ("m_StoreController", BindingFlags.NonPublic | BindingFlags.Static).SetValue (null, null);
+		ForgetStore ();
 		Assert.Contains ("BuyProductID FAIL. Not initialized.", play.Do ("Purchaser.BuyNonConsumable"));
 		Assert.Contains ("RestorePurchases FAIL. Not initialized.", play.Do ("Purchaser.RestorePurchases"));
 	}
