@@ -12,18 +12,12 @@ public class PatchControllerScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		currentAngle = currentAngle + 60;
-		iTween.MoveTo (gameObject, iTween.Hash (
-			"y",-currentAngle,
-			"easeType","spring",
-			"loopType","none"
-		));
 	}
 	public void RotateClockWise()
 	{		
 		currentAngle = currentAngle + 60;
-		iTween.MoveTo (gameObject, iTween.Hash (
-			"z",-currentAngle,
+		iTween.RotateTo (gameObject, iTween.Hash (
+			"y",-currentAngle,
 			"easeType","spring",
 			"loopType","none"
 		));

@@ -96,6 +96,7 @@ public class PauseMenuScript : MonoBehaviour {
 		buttonschecked.SetActive(false);
 		Tiltchecked.SetActive(true);
 		BtnControl.SetActive (false);
+		tiltControl.SetActive (true);
 		steeringchecked.SetActive(false);
 		steering.SetActive(false);
 	}
@@ -107,5 +108,6 @@ public class PauseMenuScript : MonoBehaviour {
 		steeringchecked.SetActive(true);
 		steering.SetActive(true);
 		BtnControl.SetActive (false);
+		tiltControl.SetActive (false);
 	}
 }

@@ -113,9 +113,11 @@ public class LevelTests {
 	[Fact]
 	public void SteeringOptionIsSavedAndCheckedAtThePauseMenusNextStart () {
 		var play = Play.Level (1, 1, 1);
-		play.Do ("ObjectiveDialogScript.OkButtonClicked", "GamePlayScript.pauseButtonClicked", "PauseMenuScript.PauseButtonClicked", "PauseMenuScript.SteeringOptionClicked");
+		play.Do ("ObjectiveDialogScript.OkButtonClicked", "GamePlayScript.pauseButtonClicked", "PauseMenuScript.PauseButtonClicked", "PauseMenuScript.ButtonsOptionClicked", "PauseMenuScript.TiltOptionClicked");
+		Assert.Equal ((true, false), (Active ("TiltControl"), Active ("BtnControl")));
+		play.Do ("PauseMenuScript.SteeringOptionClicked");
 		Assert.Equal (2, PlayerPrefs.GetInt ("SteeringControls"));
-		Assert.Equal ((false, true, false, true, false), (Active ("ButtonsChecked"), Active ("SteeringChecked"), Active ("TiltChecked"), Active ("Steering"), Active ("BtnControl")));
+		Assert.Equal ((false, true, false, true, false, false), (Active ("ButtonsChecked"), Active ("SteeringChecked"), Active ("TiltChecked"), Active ("Steering"), Active ("BtnControl"), Active ("TiltControl")));
 		play.Do ("PauseMenuScript.RestartButtonClicked", "wait 0.1");
 		Assert.Equal ((false, true, false), (Active ("ButtonsChecked"), Active ("SteeringChecked"), Active ("TiltChecked")));
 	}
@@ -152,10 +154,10 @@ public class LevelTests {
 	public void PatchTweensThroughITween () {
 		var play = Play.Level (2, 1, 1);
 		var patch = Play.Object ("Patch").transform;
-		play.Do ("PatchControllerScript.RotateClockWise");
-		Assert.Equal (patch.position.y + 60, patch.position.z);
+		play.Do ("ObjectiveDialogScript.OkButtonClicked", "wait 1", "PatchControllerScript.RotateClockWise");
+		Assert.Equal ((new Vector3 (), -60f), (patch.position, patch.rotation.eulerAngles.y));
 		play.Do ("PatchControllerScript.RotateAntiClockWise");
-		Assert.Equal (patch.position.z, patch.rotation.eulerAngles.y);
+		Assert.Equal (0, patch.rotation.eulerAngles.y);
 	}
 
 	[Fact]
