@@ -14,10 +14,6 @@ public class iTween {
 		return hash;
 	}
 
-	public static void MoveTo (GameObject target, Hashtable args) {
-		target.transform.position = To (target.transform.position, args);
-	}
-
 	public static void RotateTo (GameObject target, Hashtable args) {
 		target.transform.rotation.eulerAngles = To (target.transform.rotation.eulerAngles, args);
 	}
