@@ -36,12 +36,12 @@ public class GamePlayScript : MonoBehaviour {
             {
                 RenderSettings.skybox = Resources.Load("Day", typeof(Material)) as Material;
             }
-            GameObject go = Instantiate(Resources.Load("BUS_terrin_01", typeof(GameObject))) as GameObject;            
+            Instantiate(Resources.Load("BUS_terrin_01", typeof(GameObject)));
         }
 
         if (PlayerPrefs.GetInt("SelectedMode") == 2)
         {
-            GameObject goo = Instantiate(Resources.Load("LEVELS_10", typeof(GameObject))) as GameObject;                                                            
+            Instantiate(Resources.Load("LEVELS_10", typeof(GameObject)));
         }
     }
 	// Use this for initialization
@@ -61,7 +61,7 @@ public class GamePlayScript : MonoBehaviour {
 		currentTime = totalTime;
 
 		Sound = GameObject.Find("gp");
-		audio = (AudioSource)Sound.GetComponent<AudioSource>();
+		audio = Sound.GetComponent<AudioSource>();
 		MusicControl = 1;
 		int musicOpp = PlayerPrefs.GetInt ("MusicControl", 1);
 		if (musicOpp == 1) {
