@@ -25,8 +25,8 @@ public class GamePlayScript : MonoBehaviour {
 		ChartboostSDK.Chartboost.cacheInterstitial (ChartboostSDK.CBLocation.GameScreen);
         if (PlayerPrefs.GetInt("SelectedMode") == 1)
         {
-            int sCount = PlayerPrefs.GetInt("LevelValue");
-            if (sCount % 2 == 0)
+            int levelValue = PlayerPrefs.GetInt("LevelValue");
+            if (levelValue % 2 == 0)
             {
                 RenderSettings.skybox = Resources.Load("Night", typeof(Material)) as Material;
                 RenderSettings.ambientSkyColor = new Color(0.382f, 0.382f, 0.382f);
